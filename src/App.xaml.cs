@@ -9,7 +9,7 @@ public partial class App : Application
 {
     public App()
     {
-        var appender = new FileAppender() { File = Path.Combine(AppContext.BaseDirectory, "JYJF.log"), Layout = new PatternLayout("%date %level %message%newline") };
+        var appender = new FileAppender() { File = Path.Combine(AppContext.BaseDirectory, "JYJF.log"), Layout = new SimpleLayout() };
         appender.ActivateOptions();
         BasicConfigurator.Configure(appender);
     }

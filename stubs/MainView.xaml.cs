@@ -1,4 +1,4 @@
-// Stand-in for the program's main view, which is not rebuilt here.
+// Stand-in for the program's main view.
 using Beldevo.JYJF;
 
 namespace Beldevo.General;

@@ -91,7 +91,6 @@ public class JobTests
         {
             dal.InsertOrUpdate(new ModelAccountInfodbs() { AccountID = "S1", DBName = "db" + year, Year = year, Selected = 1 });
         }
-        Assert.Equal(2016, dal.Select("S1").Find(r => r.Selected == 1).Year);
-        Assert.Single(dal.Select("S1"), r => r.Selected == 1);
+        Assert.Equal(new[] { 0, 1 }, dal.Select("S1").Select(r => r.Selected));
     }
 }

@@ -14,7 +14,6 @@ public partial class CodeImportWindow2 : Window
         var dialog = new OpenFileDialog();
         if (dialog.ShowDialog(this) != true)
         {
-            MessageBox.Show("未选择代码文件");
             return;
         }
         try
